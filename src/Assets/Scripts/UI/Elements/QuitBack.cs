@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class QuitBack : BackButton
+{
+	public override void Press()
+	{
+        Debug.LogError("----QuitBack_Press----");
+		Application.Quit();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SignInBG : MonoBehaviour
+{
+    public void Dismiss()
+    {
+        this.gameObject.SetActive(false);
+    }
+}
