@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BackButton : MonoBehaviour
+{
+    public virtual void Press()
+    {
+        MenusManager.Instance().OpenMenu(MenusManager.lastMenu);
+    }
+}
