@@ -127,7 +127,7 @@ namespace UnityEngine
 
         private static void Step(Coroutine c)
         {
-            if (c.owner == null || !c.owner.gameObject.activeInHierarchy || !c.routine.MoveNext())
+            if (c.owner == null || !c.routine.MoveNext())
             {
                 coroutines.Remove(c);
                 return;

@@ -25,6 +25,11 @@ namespace UnityEngine
             return !(a == b);
         }
 
+        public override string ToString()
+        {
+            return name + " (" + GetType().Name + ")";
+        }
+
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject clone = original.Clone(null);

@@ -16,6 +16,11 @@ public class CurrencyUI : MonoBehaviour
         instance = this;
     }
 
+    private void Start()
+    {
+        UpdateUI();
+    }
+
     public static CurrencyUI Instance()
     {
         return instance;
