@@ -111,7 +111,7 @@ public static class Program
     {
         UnityEngine.UI.Text text = go.GetComponent<UnityEngine.UI.Text>();
         UnityEngine.UI.Graphic graphic = go.GetComponent<UnityEngine.UI.Graphic>();
-        Console.WriteLine(indent + go.name + (go.activeSelf ? "" : " (inactive)") + (text == null ? "" : ": " + text.text) + (graphic == null ? "" : " " + graphic.color));
+        Console.WriteLine(indent + go.name + (go.activeSelf ? "" : " (inactive)") + (text == null ? "" : ": " + text.text) + (graphic == null || graphic.color.Equals(new Color(1f, 1f, 1f)) ? "" : " " + graphic.color));
         foreach (Transform child in go.transform)
         {
             Show(child.gameObject, indent + "  ");
