@@ -39,7 +39,6 @@ public class NetworkManagerWiz : MonoBehaviour
     private void Joined(string room)
     {
         offlineMode = false;
-        Debug.Log("Joined room " + room);
         MenusManager.Instance().OpenMatchmakingMenu();
     }
 }
