@@ -102,8 +102,9 @@ public static class Scene
         Add<RateUsPrompt>();
         Add<SignInBG>();
         Add<SignInButton>();
-        Add<Button>("SolosButton").onClick.AddListener(() => Debug.Log("Solos selected"));
-        GameObject.Find("SolosButton").AddComponent<SolosButton>();
+        Button solos = Add<Button>("SolosButton");
+        solos.onClick.AddListener(() => Debug.Log("Solos selected"));
+        solos.gameObject.AddComponent<SolosButton>();
         SinColor sin = Add<Text>("SinColor").gameObject.AddComponent<SinColor>();
         Set(sin, "colorB", new Color(1f, 0.8f, 0f));
         Set(sin, "speed", 2f);

@@ -138,7 +138,7 @@ namespace UnityEngine
             c.endOfFrame = c.routine.Current is WaitForEndOfFrame;
         }
 
-        public static void Send(Component target, string methodName, params object[] args)
+        internal static void Send(Component target, string methodName, params object[] args)
         {
             for (Type t = target.GetType(); t != null && t != typeof(Component); t = t.BaseType)
             {
