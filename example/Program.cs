@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Program
 {
-    private static readonly string[] billingCallbacks = { "IAPS_Buy", "BuySuccess", "ProcessPurchase", "OnInitialized" };
+    private static readonly string[] billingCallbacks = { "IAPS_Buy", "BuySuccess", "ProcessPurchase", "OnInitialized", "NoAdsPurchased", "GetCoins", "GetGems", "GiveRewardedCoins", "GiveRewardedGems" };
 
     public static void Main()
     {

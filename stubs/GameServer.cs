@@ -1,5 +1,7 @@
-// Stand-in for the game server that NetworkManagerWiz joins rooms through: it grants the room asked for, a random one for a random join.
+// Stand-in for the game server that NetworkManagerWiz joins rooms through: it grants the room asked for, a random one for a random join,
+// and serves its settings from ServerSideSettings.json in the working folder ({} for the defaults without it).
 using System;
+using System.IO;
 
 public static class GameServer
 {
@@ -7,6 +9,11 @@ public static class GameServer
     {
         Console.WriteLine("server: joined " + roomName);
         return roomName;
+    }
+
+    public static string Settings()
+    {
+        return File.Exists("ServerSideSettings.json") ? File.ReadAllText("ServerSideSettings.json") : "{}";
     }
 
     public static string JoinRandomRoom()

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,8 +21,6 @@ public abstract class GameTest : IDisposable
         ShareSnapshot.highestRank = 1000;
         MenuMatchOverMP.coinsCollected = 0;
         MenusManager.lastMenu = MenuType.COUNT;
-        ServerSideSettings.CurrentSettings().popupAds = true;
-        ServerSideSettings.CurrentSettings().allowTeamBasedModes = true;
         com.elnolio.lysq.game.mi.PayManager.answerPaid = false;
         Console.SetOut(output);
         Start();
@@ -50,6 +49,13 @@ public abstract class GameTest : IDisposable
         return said;
     }
 
+    protected static Product[] MakeStore()
+    {
+        Product[] products = typeof(Purchaser).GetFields().Where(f => f.Name.StartsWith("kProductID")).Select(f => new Product((string)f.GetValue(null), "$1")).ToArray();
+        Purchaser.Instance().OnInitialized(new Store(products), new Store());
+        return products;
+    }
+
     protected static GameObject Obj(string path)
     {
         string[] names = path.Split('/');
@@ -73,6 +79,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        File.Delete("ServerSideSettings.json");
         Assert.DoesNotContain("Exception in", output.ToString());
     }
 }

@@ -124,9 +124,9 @@ public class JobTests : GameTest
         AdController ads = AdController.Instance();
         Assert.False(ads.ShowInterstitialAd());
         Engine.Run(121f);
-        ServerSideSettings.CurrentSettings().popupAds = false;
+        System.IO.File.WriteAllText("ServerSideSettings.json", "{\"popupAds\":false}");
         Assert.False(ads.ShowInterstitialAd());
-        ServerSideSettings.CurrentSettings().popupAds = true;
+        System.IO.File.Delete("ServerSideSettings.json");
         AdController.noAds = 1;
         Assert.False(ads.ShowInterstitialAd());
         AdController.noAds = 0;
@@ -144,7 +144,10 @@ public class JobTests : GameTest
     public void NoAdsIsSavedAndHidesTheOffer()
     {
         Obj("MenuMatchOverMP/noAdsButton").SetActive(true);
-        Run("VIDEOREWARD.NoAdsPurchased", "VIDEOREWARD.HideBannerAd", "VIDEOREWARD.DestroyBannerAd");
+        Run("VIDEOREWARD.NoAdsPurchased");
+        Assert.Equal(0, AdController.noAds);
+        Purchaser.Instance().ProcessPurchase(new PurchaseEventArgs(MakeStore().First(p => p.definition.id == Purchaser.kProductIDNoAds)));
+        Run("VIDEOREWARD.HideBannerAd", "VIDEOREWARD.DestroyBannerAd");
         Assert.False(Active("MenuMatchOverMP/noAdsButton"));
         Assert.Contains("speaker: Menu_Coin_ChaChing", Said());
         AdController.noAds = 0;
@@ -206,8 +209,10 @@ public class JobTests : GameTest
         Assert.Contains("android: PayManager.DoPay(wiz_gunsroyale_coins1)", said);
         Assert.Contains("BuyFail", said);
         Assert.Equal(0, GameController.numCoins);
-        Run("IAPSMANAGER.IAPS_Buy wiz_gunsroyale_coins1", "IAPSMANAGER.BuySuccess wiz_gunsroyale_coins1");
-        Assert.Equal(0, GameController.numCoins);
+        Run("IAPSMANAGER.IAPS_Buy wiz_gunsroyale_coins1", "IAPSMANAGER.BuySuccess wiz_gunsroyale_coins1", "GameController.GetCoins 100", "GameController.GetGems 400",
+            "CurrencyUI.GiveRewardedCoins 20", "CurrencyUI.GiveRewardedGems 5 0", "wait 1");
+        Assert.Equal((0, 0), (GameController.numCoins, GameController.gems));
+        Assert.Equal(6, Said().Split("refused: only the store answers").Length - 1);
         com.elnolio.lysq.game.mi.PayManager.answerPaid = true;
         Run("IAPSMANAGER.BuyGems3", "wait 0.1");
         Assert.Equal(400, GameController.gems);
@@ -221,8 +226,7 @@ public class JobTests : GameTest
         Run("IAPSMANAGER.InitializePurchasing", "IAPSMANAGER.RestorePurchases");
         Assert.Equal("---", purchaser.gems2Text.text);
         Assert.Contains("RestorePurchases FAIL. Not initialized.", Said());
-        Product[] products = typeof(Purchaser).GetFields().Where(f => f.Name.StartsWith("kProductID")).Select(f => new Product((string)f.GetValue(null), "$1")).ToArray();
-        purchaser.OnInitialized(new Store(products), new Store());
+        Product[] products = MakeStore();
         Assert.Equal("$1", purchaser.christmasPackText.text);
         Run("IAPSMANAGER.RestorePurchases");
         Assert.Contains("Not supported on this platform", Said());
@@ -372,9 +376,8 @@ public class JobTests : GameTest
     public void SolosButtonPressesItselfWhenTeamsAreOff()
     {
         Assert.DoesNotContain("Solos selected", Said());
-        ServerSideSettings.CurrentSettings().allowTeamBasedModes = false;
-        Obj("SolosButton").SetActive(false);
-        Obj("SolosButton").SetActive(true);
+        System.IO.File.WriteAllText("ServerSideSettings.json", "{\"allowTeamBasedModes\":false}");
+        Start();
         Assert.Contains("Solos selected", Said());
     }
 

@@ -1,16 +1,15 @@
 using System;
+using UnityEngine;
 
 [Serializable]
 public class ServerSideSettings
 {
-    private static ServerSideSettings current = new ServerSideSettings();
-
     public bool allowTeamBasedModes = true;
     public bool popupAds = true;
 
     public static ServerSideSettings CurrentSettings()
     {
-        return current;
+        return JsonUtility.FromJson<ServerSideSettings>(GameServer.Settings());
     }
 
     public bool UsePopupAds()
