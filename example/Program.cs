@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Program
 {
-    private static readonly string[] billingCallbacks = { "IAPS_Buy", "BuySuccess", "ProcessPurchase", "OnInitialized", "NoAdsPurchased", "GetCoins", "GetGems", "GiveRewardedCoins", "GiveRewardedGems" };
+    private static readonly string[] storeOnlyCalls = { "IAPS_Buy", "BuySuccess", "ProcessPurchase", "OnInitialized", "NoAdsPurchased", "GetCoins", "GetGems", "GiveRewardedCoins", "GiveRewardedGems" };
 
     public static void Main()
     {
@@ -62,7 +62,7 @@ public static class Program
             {
                 continue;
             }
-            if (billingCallbacks.Contains(method.Name))
+            if (storeOnlyCalls.Contains(method.Name))
             {
                 Console.WriteLine("refused: only the store answers " + method.Name);
                 return;

@@ -5,6 +5,8 @@ using System.IO;
 
 public static class GameServer
 {
+    private const string SettingsFile = "ServerSideSettings.json";
+
     public static string JoinRoom(string roomName)
     {
         Console.WriteLine("server: joined " + roomName);
@@ -13,7 +15,7 @@ public static class GameServer
 
     public static string Settings()
     {
-        return File.Exists("ServerSideSettings.json") ? File.ReadAllText("ServerSideSettings.json") : "{}";
+        return File.Exists(SettingsFile) ? File.ReadAllText(SettingsFile) : "{}";
     }
 
     public static string JoinRandomRoom()
