@@ -138,6 +138,11 @@ public class JobTests : GameTest
         Assert.Contains("unity ads: showing video", Said());
         Engine.Run(1.5f);
         Assert.Equal(1f, AudioListener.volume);
+        PlayerPrefs.SetInt("sound", 0);
+        Engine.Run(246f);
+        Assert.True(ads.ShowInterstitialAd());
+        Engine.Run(1.5f);
+        Assert.Equal(0f, AudioListener.volume);
     }
 
     [Fact]
@@ -300,7 +305,7 @@ public class JobTests : GameTest
         Run("SoundManager.PlaySound2D Menu_Error", "SoundManager.PlaySoundAt Menu_Back 35,0,0", "SoundManager.PlaySoundAt Menu_Back 100,0,0",
             "SoundManager.PlayLoop2D Menu_TitleSound", "SoundManager.StopSound2D", "SoundManager.PlayWindLoop",
             "SoundManager.PlayMenuSound false", "SoundManager.PlayMenuSoundStatic true", "SoundManager.PlayMenuError");
-        Assert.Equal(new[] { "speaker: Menu_Error at 1", "speaker: Menu_Back at 0.5", "speaker: Menu_TitleSound at 1 (loop)", "speaker: stop Audio2D", "speaker: Wind",
+        Assert.Equal(new[] { "speaker: Menu_Error at 1", "speaker: Menu_Back at 0.5", "speaker: Menu_TitleSound (loop)", "speaker: stop Audio2D", "speaker: Wind",
             "speaker: Menu_Back at 1", "speaker: Menu_Forward at 1", "speaker: Menu_Error at 1" }, Said().Split('\n').Where(l => l.StartsWith("speaker")));
     }
 

@@ -128,7 +128,9 @@ public class SoundManager : MonoBehaviour
             if (gameSoundEntry.gameSound == sound)
             {
                 SoundManager.soundManager.audioSource2D.loop = true;
-                SoundManager.soundManager.audioSource2D.PlayOneShot(gameSoundEntry.soundClip, vol);
+                SoundManager.soundManager.audioSource2D.clip = gameSoundEntry.soundClip;
+                SoundManager.soundManager.audioSource2D.volume = vol;
+                SoundManager.soundManager.audioSource2D.Play();
                 break;
             }
         }

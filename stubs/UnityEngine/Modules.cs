@@ -197,7 +197,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             isPlaying = true;
-            Console.WriteLine("speaker: " + clip.name + " at " + volumeScale + (loop ? " (loop)" : ""));
+            Console.WriteLine("speaker: " + clip.name + " at " + volumeScale);
         }
 
         public void Stop()

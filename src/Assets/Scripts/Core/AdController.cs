@@ -141,7 +141,7 @@ public class AdController : MonoBehaviour
             }
             else
             {
-                AudioListener.volume = 1.0f;
+                AudioListener.volume = 0f;
             }
         }
     }
