@@ -140,7 +140,7 @@ public class MenuMatchOverMP : Menu
 		{
 			return;
 		}
-		bool isPreviouslySpawned = false;
+		bool neverSpawned = false;
 		Clothing.ClothingComboDescriptor[] clothingDescriptors = new Clothing.ClothingComboDescriptor[0];
 		Gun.GunDescriptor[] gunDescriptors = new Gun.GunDescriptor[0];
 		if (NetworkedPlayer.myPlayer != null)
@@ -149,7 +149,7 @@ public class MenuMatchOverMP : Menu
 			gunDescriptors = NetworkedPlayer.myPlayer.GunDescriptors();
 			if (!NetworkedPlayer.myPlayer.hasSpawned)
 			{
-				isPreviouslySpawned = true;
+				neverSpawned = true;
 			}
 		}
 		else
@@ -169,8 +169,8 @@ public class MenuMatchOverMP : Menu
 		{
 			kills = myScore.kills;
 		}
-		int num = 0;
-		int num2 = 0;
+		int gearScore = 0;
+		int maxGearScore = 0;
 		for (int i = 0; i < clothingDescriptors.Length; i++)
 		{
 			Clothing.ClothingComboDescriptor clothingComboDescriptor = clothingDescriptors[i];
@@ -179,17 +179,17 @@ public class MenuMatchOverMP : Menu
 				switch (clothingComboDescriptor.rarity)
 				{
 				case Rarity.UNCOMMON:
-					num += 20;
+					gearScore += 20;
 					break;
 				case Rarity.COMMON:
-					num += 10;
+					gearScore += 10;
 					break;
 				case Rarity.RARE:
-					num += 30;
+					gearScore += 30;
 					break;
 				}
 			}
-			num2 += 30;
+			maxGearScore += 30;
 		}
 		foreach (Gun.GunDescriptor gunDescriptor in gunDescriptors)
 		{
@@ -198,21 +198,21 @@ public class MenuMatchOverMP : Menu
 				switch (gunDescriptor.rarity)
 				{
 				case Rarity.UNCOMMON:
-					num += 20;
+					gearScore += 20;
 					break;
 				case Rarity.COMMON:
-					num += 10;
+					gearScore += 10;
 					break;
 				case Rarity.RARE:
-					num += 30;
+					gearScore += 30;
 					break;
 				}
 				if (gunDescriptor.type == Gun.GunType.GRENADE)
 				{
-					num -= 10;
+					gearScore -= 10;
 				}
 			}
-			num2 += 30;
+			maxGearScore += 30;
 		}
 		rankValueText.text = string.Format("{0}/{1}", rank.ToString(), outOf.ToString());
 		if (NetworkManagerWiz.IsInOfflineMode())
@@ -237,7 +237,7 @@ public class MenuMatchOverMP : Menu
 		{
 			killsLabelText.text = Localizer.String("gr_79", false);
 		}
-		if (isPreviouslySpawned)
+		if (neverSpawned)
 		{
 			killCountValueText.text = "--";
 			gearValueText.text = "--";
@@ -245,69 +245,69 @@ public class MenuMatchOverMP : Menu
 		else
 		{
 			killCountValueText.text = string.Format("{0}", kills.ToString());
-			gearValueText.text = string.Format("{0}%", Mathf.CeilToInt((float)num / (float)num2 * 100f));
+			gearValueText.text = string.Format("{0}%", Mathf.CeilToInt((float)gearScore / maxGearScore * 100f));
 		}
 		donePopulate = true;
-		string text = Clothing.SelectedClothingId(Clothing.Type.HAT);
-		string baseClothingId = Clothing.SelectedClothingId(Clothing.Type.MASK);
+		string hatClothingId = Clothing.SelectedClothingId(Clothing.Type.HAT);
+		string maskClothingId = Clothing.SelectedClothingId(Clothing.Type.MASK);
 		string shirtClothingId = Clothing.SelectedClothingId(Clothing.Type.SHIRT);
 		string pantsClothingId = Clothing.SelectedClothingId(Clothing.Type.PANTS);
 		string shoesClothingId = Clothing.SelectedClothingId(Clothing.Type.SHOES);
-		List<string> list = new List<string>();
-		if (!string.IsNullOrEmpty(text))
+		List<string> baseClothingIds = new List<string>();
+		if (!string.IsNullOrEmpty(hatClothingId))
 		{
-			list.Add(text);
+			baseClothingIds.Add(hatClothingId);
 		}
-		if (!string.IsNullOrEmpty(baseClothingId))
+		if (!string.IsNullOrEmpty(maskClothingId))
 		{
-			list.Add(baseClothingId);
+			baseClothingIds.Add(maskClothingId);
 		}
 		if (!string.IsNullOrEmpty(shirtClothingId))
 		{
-			list.Add(shirtClothingId);
+			baseClothingIds.Add(shirtClothingId);
 		}
 		if (!string.IsNullOrEmpty(pantsClothingId))
 		{
-			list.Add(pantsClothingId);
+			baseClothingIds.Add(pantsClothingId);
 		}
 		if (!string.IsNullOrEmpty(shoesClothingId))
 		{
-			list.Add(shoesClothingId);
+			baseClothingIds.Add(shoesClothingId);
 		}
-		float num3 = 100f;
+		float maxKillPoints = 100f;
 		if (NetworkManagerWiz.IsInOfflineMode())
 		{
 			switch (GameController.difficulty)
 			{
 			case Difficulty.HARD:
-				num3 = 150f;
+				maxKillPoints = 150f;
 				break;
 			case Difficulty.EASY:
-				num3 = 50f;
+				maxKillPoints = 50f;
 				break;
 			case Difficulty.PRO:
-				num3 = 200f;
+				maxKillPoints = 200f;
 				break;
 			}
 		}
-		if (isPreviouslySpawned)
+		if (neverSpawned)
 		{
-			num3 = 0f;
+			maxKillPoints = 0f;
 		}
-		int num4 = Mathf.RoundToInt(100f * Mathf.InverseLerp((float)outOf, 1f, (float)rank) + num3 * Mathf.InverseLerp(0f, (float)outOf - 1f, kills) + 50f * Mathf.InverseLerp(0f, num2, num));
-		if (num4 < 5)
+		int score = Mathf.RoundToInt(100f * Mathf.InverseLerp(outOf, 1f, rank) + maxKillPoints * Mathf.InverseLerp(0f, outOf - 1f, kills) + 50f * Mathf.InverseLerp(0f, maxGearScore, gearScore));
+		if (score < 5)
 		{
-			num4 = 5;
+			score = 5;
 		}
-		else if (num4 > 250)
+		else if (score > 250)
 		{
-			num4 = 250;
+			score = 250;
 		}
-		if (isPreviouslySpawned)
+		if (neverSpawned)
 		{
-			num4 = 0;
+			score = 0;
 		}
-		if (isPreviouslySpawned)
+		if (neverSpawned)
 		{
 			coinsCollected = 0;
 			scoreValueText.text = string.Format("{0}: {1}", Localizer.String("gr_179", true), "--");
@@ -316,8 +316,8 @@ public class MenuMatchOverMP : Menu
 		}
 		else
 		{
-			coinsCollected = num4 / (10 - GameController.coinMultLevel);
-			scoreValueText.text = string.Format("{0}: {1}", Localizer.String("gr_179", true), num4.ToString());
+			coinsCollected = score / (10 - GameController.coinMultLevel);
+			scoreValueText.text = string.Format("{0}: {1}", Localizer.String("gr_179", true), score.ToString());
 			coinsValueText.text = coinsCollected.ToString();
 			coinsCalcText.text = string.Format("{0}/{1} =", Localizer.String("gr_179", true), (10 - GameController.coinMultLevel).ToString());
 			if (NetworkManagerWiz.IsInOfflineMode())
@@ -363,10 +363,10 @@ public class MenuMatchOverMP : Menu
 				GameController.playerStats.onlineKills += kills;
 				GameController.playerStats.onlineMatches++;
 			}
-			string value = JsonUtility.ToJson(GameController.playerStats);
-			if (!string.IsNullOrEmpty(value))
+			string playerStatsJson = JsonUtility.ToJson(GameController.playerStats);
+			if (!string.IsNullOrEmpty(playerStatsJson))
 			{
-				PlayerPrefs.SetString("playerStats", value);
+				PlayerPrefs.SetString("playerStats", playerStatsJson);
 				PlayerPrefs.Save();
 			}
 		}
@@ -395,19 +395,19 @@ public class MenuMatchOverMP : Menu
 				}
 			}
 		}
-		MissionsManager.Instance().ProgressMissions(MissionGoal.GEAR_SCORE, num);
-		MissionsManager.Instance().ProgressMissions(MissionGoal.XP, num4);
-		int num5 = PlayerPrefs.GetInt("highScore", 0) + num4;
-		PlayerPrefs.SetInt("highScore", num5);
-		LeaderboardManager.ReportScore(num5);
+		MissionsManager.Instance().ProgressMissions(MissionGoal.GEAR_SCORE, gearScore);
+		MissionsManager.Instance().ProgressMissions(MissionGoal.XP, score);
+		int highScore = PlayerPrefs.GetInt("highScore", 0) + score;
+		PlayerPrefs.SetInt("highScore", highScore);
+		LeaderboardManager.ReportScore(highScore);
 		if (rank <= HighScoreSnapshot.highestRank || HighScoreSnapshot.highestRank <= 0)
 		{
-			HighScoreSnapshot.Instance().SaveInfo(Head.SelectedHeadId(), list.ToArray(), clothingDescriptors, gunDescriptors, isPreviouslySpawned ? 0 : rank);
+			HighScoreSnapshot.Instance().SaveInfo(Head.SelectedHeadId(), baseClothingIds.ToArray(), clothingDescriptors, gunDescriptors, neverSpawned ? 0 : rank);
 		}
-		StartCoroutine(WaitThenMakeSnapshot(3f, Head.SelectedHeadId(), list.ToArray(), clothingDescriptors, gunDescriptors, (!isPreviouslySpawned) ? rank : 0));
-		placement = ((!isPreviouslySpawned) ? rank : 0);
+		StartCoroutine(WaitThenMakeSnapshot(3f, Head.SelectedHeadId(), baseClothingIds.ToArray(), clothingDescriptors, gunDescriptors, (!neverSpawned) ? rank : 0));
+		placement = ((!neverSpawned) ? rank : 0);
 		trophyKills.text = TrophiesManager.Instance().GetCurrentTargetXP().ToString();
-		if (TrophiesManager.Instance().SubmitXP(num4))
+		if (TrophiesManager.Instance().SubmitXP(score))
 		{
 			trophyKills.text = TrophiesManager.Instance().GetTargetXP(TrophiesManager.trophyUnlocked).ToString();
 			newTrophy = true;
@@ -433,8 +433,7 @@ public class MenuMatchOverMP : Menu
 	{
 		Debug.LogError("----OpenMenu----");
 		base.OpenMenu();
-		Button[] array = playAgainButtons;
-		foreach (Button button in array)
+		foreach (Button button in playAgainButtons)
 		{
 			if (button != null)
 			{
@@ -476,7 +475,7 @@ public class MenuMatchOverMP : Menu
 		JoinGamePromptController.Instance().SwitchDisplayMode(JoinGamePromptController.DisplayMode.DEATH);
 		GameController.IncrementMatchRun();
 		localMatchesRun++;
-		int num = GameController.numCoins + coinsCollected;
+		int coinsAfterMatch = GameController.numCoins + coinsCollected;
 		GiveCollectedCoins();
 		continueButtons.SetActive(true);
 		singleHomeButton.SetActive(false);
@@ -504,13 +503,13 @@ public class MenuMatchOverMP : Menu
 		{
 			noAdsButton.SetActive(false);
 			freeCoinsButton.SetActive(true);
-			if (GameController.matchesRun == 1 && num >= 40)
+			if (GameController.matchesRun == 1 && coinsAfterMatch >= 40)
 			{
 				continueButtons.SetActive(false);
 				return;
 			}
 		}
-		else if (num >= 100)
+		else if (coinsAfterMatch >= 100)
 		{
 			noAdsButton.SetActive(false);
 			lootBoxButton.SetActive(true);
@@ -584,13 +583,13 @@ public class MenuMatchOverMP : Menu
 	{
 		Debug.LogError("----GameOver_FreeCoinsPressed----");
 		freeCoinsButton.SetActive(false);
-		int @int = PlayerPrefs.GetInt("numPrizesGiven", 0);
-		int num = 60 - 10 * Mathf.Min(4, @int);
-		GiveRewardedCoins(num);
-		getCoinsText.text = "+" + num;
-		PlayerPrefs.SetInt("numPrizesGiven", @int + 1);
+		int numPrizesGiven = PlayerPrefs.GetInt("numPrizesGiven", 0);
+		int coins = 60 - 10 * Mathf.Min(4, numPrizesGiven);
+		GiveRewardedCoins(coins);
+		getCoinsText.text = "+" + coins;
+		PlayerPrefs.SetInt("numPrizesGiven", numPrizesGiven + 1);
 		dmAnimator.SetTrigger("GetCoins");
-		if (GameController.numCoins + num >= 100)
+		if (GameController.numCoins + coins >= 100)
 		{
 			StartCoroutine(OfferLootCrate());
 		}
