@@ -68,10 +68,10 @@ public class ShareSnapshot : MonoBehaviour
         // load from player prefs
         if (PlayerPrefs.HasKey("highScoreInfo"))
         {
-            string text = PlayerPrefs.GetString("highScoreInfo");
-            if (!string.IsNullOrEmpty(text))
+            string savedJson = PlayerPrefs.GetString("highScoreInfo");
+            if (!string.IsNullOrEmpty(savedJson))
             {
-                info = JsonUtility.FromJson<ShareSnapshot.ShareInfo>(text);
+                info = JsonUtility.FromJson<ShareSnapshot.ShareInfo>(savedJson);
                 if (info != null)
                 {
                     highestRank = info.rank;
@@ -92,10 +92,10 @@ public class ShareSnapshot : MonoBehaviour
         info.armor = new Clothing.ClothingComboDescriptor[0];
         info.guns = new Gun.GunDescriptor[1];
         info.guns[0] = Gun.DefaultDescriptor();
-        string text2 = JsonUtility.ToJson(info);
-        if (!string.IsNullOrEmpty(text2))
+        string json = JsonUtility.ToJson(info);
+        if (!string.IsNullOrEmpty(json))
         {
-            PlayerPrefs.SetString("highScoreInfo", text2);
+            PlayerPrefs.SetString("highScoreInfo", json);
         }
         this.MakeSnapshot(info.headId, info.baseClothingIds, info.armor, info.guns, info.rank);
     }
@@ -121,24 +121,24 @@ public class ShareSnapshot : MonoBehaviour
         }
         this.lastRank = rank;
         Head head = Head.Create(headId);
-        Body component = Body.Create(head.male);
-        component.GetComponentInChildren<Animator>().SetTrigger("Snapshot");
+        Body body = Body.Create(head.male);
+        body.GetComponentInChildren<Animator>().SetTrigger("Snapshot");
         int pose = 6;
-        component.GetComponentInChildren<Animator>().SetInteger("Pose", pose);
-        component.transform.SetParent(this.bodyParent);
-        component.transform.localScale = this.bodyParent.localScale;
-        component.transform.localPosition = Vector3.zero;
-        component.transform.localRotation = this.bodyParent.rotation;
-        component.RigHead(head);
-        component.RigAimUpPivot();
+        body.GetComponentInChildren<Animator>().SetInteger("Pose", pose);
+        body.transform.SetParent(this.bodyParent);
+        body.transform.localScale = this.bodyParent.localScale;
+        body.transform.localPosition = Vector3.zero;
+        body.transform.localRotation = this.bodyParent.rotation;
+        body.RigHead(head);
+        body.RigAimUpPivot();
         if (baseClothingIds != null)
         {
             foreach (string clothingId in baseClothingIds)
             {
-                Clothing component2 = PrefabFactory.Instance().CreateClothingPrefab(clothingId).GetComponent<Clothing>();
-                if (component2 != null)
+                Clothing clothing = PrefabFactory.Instance().CreateClothingPrefab(clothingId).GetComponent<Clothing>();
+                if (clothing != null)
                 {
-                    component.RigClothing(component2, true, true);
+                    body.RigClothing(clothing, true, true);
                 }
             }
         }
@@ -151,11 +151,11 @@ public class ShareSnapshot : MonoBehaviour
                     bool isBase = true;
                     foreach (Clothing.ClothingDescriptor clothingDescriptor in clothingComboDescriptor.clothingParts)
                     {
-                        Clothing component3 = PrefabFactory.Instance().CreateClothingPrefab(clothingDescriptor.id).GetComponent<Clothing>();
-                        if (component3 != null)
+                        Clothing clothing = PrefabFactory.Instance().CreateClothingPrefab(clothingDescriptor.id).GetComponent<Clothing>();
+                        if (clothing != null)
                         {
-                            component3.type = clothingComboDescriptor.type;
-                            component.RigClothing(component3, isBase, true);
+                            clothing.type = clothingComboDescriptor.type;
+                            body.RigClothing(clothing, isBase, true);
                             isBase = false;
                         }
                     }
@@ -164,8 +164,8 @@ public class ShareSnapshot : MonoBehaviour
         }
         if (guns != null)
         {
-            List<Gun.GunDescriptor> list = new List<Gun.GunDescriptor>(guns);
-            list.Sort(delegate (Gun.GunDescriptor g1, Gun.GunDescriptor g2)
+            List<Gun.GunDescriptor> sortedGuns = new List<Gun.GunDescriptor>(guns);
+            sortedGuns.Sort(delegate (Gun.GunDescriptor g1, Gun.GunDescriptor g2)
             {
                 if (g1 == null && g2 == null)
                 {
@@ -179,19 +179,19 @@ public class ShareSnapshot : MonoBehaviour
                 {
                     return -1;
                 }
-                int num = g2.rarity.CompareTo(g1.rarity);
-                if (num != 0)
+                int rarityOrder = g2.rarity.CompareTo(g1.rarity);
+                if (rarityOrder != 0)
                 {
-                    return num;
+                    return rarityOrder;
                 }
                 return g1.type.CompareTo(g2.type);
             });
-            if (list.Count > 0 && list[0] != null)
+            if (sortedGuns.Count > 0 && sortedGuns[0] != null)
             {
-                Gun gun = Gun.CreateFromDescriptor(list[0]);
+                Gun gun = Gun.CreateFromDescriptor(sortedGuns[0]);
                 if (gun != null)
                 {
-                    component.RigGun(gun);
+                    body.RigGun(gun);
                 }
             }
         }
@@ -207,9 +207,9 @@ public class ShareSnapshot : MonoBehaviour
         {
             this.rankText.text = Util.OrdinalSuffix(rank);
         }
-        component.GetComponentInChildren<Head>().skipNormalStart = true;
-        component.ShowShootingHead();
-        base.StartCoroutine(this.WaitThenTakeSnapshot(component));
+        body.GetComponentInChildren<Head>().skipNormalStart = true;
+        body.ShowShootingHead();
+        base.StartCoroutine(this.WaitThenTakeSnapshot(body));
     }
 
     private IEnumerator WaitThenTakeSnapshot(Body b)

@@ -13,15 +13,15 @@ public class SinColor : MonoBehaviour
 
     private void Update()
     {
-        Text[] components = this.GetComponents<Text>();
-        for (int i = 0; i < components.Length; i++)
+        Text[] texts = this.GetComponents<Text>();
+        for (int i = 0; i < texts.Length; i++)
         {
-            components[i].color = Color.Lerp(this.colorA, this.colorB, (Mathf.Sin(this.speed * Time.time) + 1f) * 0.5f);
+            texts[i].color = Color.Lerp(this.colorA, this.colorB, (Mathf.Sin(this.speed * Time.time) + 1f) * 0.5f);
         }
-        Image[] components3 = this.GetComponents<Image>();
-        for (int j = 0; j < components3.Length; j++)
+        Image[] images = this.GetComponents<Image>();
+        for (int j = 0; j < images.Length; j++)
         {
-            components3[j].color = Color.Lerp(this.colorA, this.colorB, (Mathf.Sin(this.speed * Time.time) + 1f) * 0.5f);
+            images[j].color = Color.Lerp(this.colorA, this.colorB, (Mathf.Sin(this.speed * Time.time) + 1f) * 0.5f);
         }
     }
 

@@ -36,8 +36,7 @@ public class SoldierStand : MonoBehaviour
     // public
     public void Repopulate()
     {
-        Clothing[] componentsInChildren = this.bodyParent.GetComponentsInChildren<Clothing>();
-        foreach (Clothing clothing in componentsInChildren)
+        foreach (Clothing clothing in this.bodyParent.GetComponentsInChildren<Clothing>())
         {
             if (clothing != this.bodyParent)
             {
@@ -53,47 +52,47 @@ public class SoldierStand : MonoBehaviour
         }
 
         Head head = Head.Create(Head.SelectedHeadId());
-        Body component = Body.Create(head.male);
-        component.GetComponentInChildren<Animator>().SetTrigger("Menu");
-        component.transform.SetParent(this.bodyParent);
-        component.transform.localScale = Vector3.one;
-        component.transform.localPosition = Vector3.zero;
-        component.transform.localRotation = Quaternion.identity;
-        component.RigHead(head);
-        component.RigAimUpPivot();
-        string clothingId = Clothing.SelectedClothingId(Clothing.Type.HAT);
-        if (!string.IsNullOrEmpty(clothingId))
+        Body body = Body.Create(head.male);
+        body.GetComponentInChildren<Animator>().SetTrigger("Menu");
+        body.transform.SetParent(this.bodyParent);
+        body.transform.localScale = Vector3.one;
+        body.transform.localPosition = Vector3.zero;
+        body.transform.localRotation = Quaternion.identity;
+        body.RigHead(head);
+        body.RigAimUpPivot();
+        string hatId = Clothing.SelectedClothingId(Clothing.Type.HAT);
+        if (!string.IsNullOrEmpty(hatId))
         {
-            Clothing component2 = PrefabFactory.Instance().CreateClothingPrefab(clothingId).GetComponent<Clothing>();
-            component.RigClothing(component2, true, false);
+            Clothing hat = PrefabFactory.Instance().CreateClothingPrefab(hatId).GetComponent<Clothing>();
+            body.RigClothing(hat, true, false);
         }
-        string clothingId2 = Clothing.SelectedClothingId(Clothing.Type.MASK);
-        if (!string.IsNullOrEmpty(clothingId2))
+        string maskId = Clothing.SelectedClothingId(Clothing.Type.MASK);
+        if (!string.IsNullOrEmpty(maskId))
         {
-            Clothing component3 = PrefabFactory.Instance().CreateClothingPrefab(clothingId2).GetComponent<Clothing>();
-            component.RigClothing(component3, true, false);
+            Clothing mask = PrefabFactory.Instance().CreateClothingPrefab(maskId).GetComponent<Clothing>();
+            body.RigClothing(mask, true, false);
         }
-        string clothingId3 = Clothing.SelectedClothingId(Clothing.Type.SHIRT);
-        if (!string.IsNullOrEmpty(clothingId3))
+        string shirtId = Clothing.SelectedClothingId(Clothing.Type.SHIRT);
+        if (!string.IsNullOrEmpty(shirtId))
         {
-            Clothing component4 = PrefabFactory.Instance().CreateClothingPrefab(clothingId3).GetComponent<Clothing>();
-            component.RigClothing(component4, true, false);
+            Clothing shirt = PrefabFactory.Instance().CreateClothingPrefab(shirtId).GetComponent<Clothing>();
+            body.RigClothing(shirt, true, false);
         }
-        string clothingId4 = Clothing.SelectedClothingId(Clothing.Type.PANTS);
-        if (!string.IsNullOrEmpty(clothingId4))
+        string pantsId = Clothing.SelectedClothingId(Clothing.Type.PANTS);
+        if (!string.IsNullOrEmpty(pantsId))
         {
-            Clothing component5 = PrefabFactory.Instance().CreateClothingPrefab(clothingId4).GetComponent<Clothing>();
-            component.RigClothing(component5, true, false);
+            Clothing pants = PrefabFactory.Instance().CreateClothingPrefab(pantsId).GetComponent<Clothing>();
+            body.RigClothing(pants, true, false);
         }
-        string clothingId5 = Clothing.SelectedClothingId(Clothing.Type.SHOES);
-        if (!string.IsNullOrEmpty(clothingId5))
+        string shoesId = Clothing.SelectedClothingId(Clothing.Type.SHOES);
+        if (!string.IsNullOrEmpty(shoesId))
         {
-            Clothing component6 = PrefabFactory.Instance().CreateClothingPrefab(clothingId5).GetComponent<Clothing>();
-            component.RigClothing(component6, true, false);
+            Clothing shoes = PrefabFactory.Instance().CreateClothingPrefab(shoesId).GetComponent<Clothing>();
+            body.RigClothing(shoes, true, false);
         }
         Gun gun = Gun.CreateFromDescriptor(Gun.DefaultDescriptor());
-        component.RigGun(gun);
-        base.StartCoroutine(this.WaitThenChangeLayer(component));
+        body.RigGun(gun);
+        base.StartCoroutine(this.WaitThenChangeLayer(body));
     }
 
     private IEnumerator WaitThenChangeLayer(Body b)

@@ -67,16 +67,16 @@ public class SoundManager : MonoBehaviour
 
     private float Attenuate(Vector3 listenerPos, Vector3 soundPos)
     {
-        float num = Vector2.Distance(new Vector2(listenerPos.x, listenerPos.z), new Vector2(soundPos.x, soundPos.z));
-        if (num < this.attenuationFalloffStart)
+        float distance = Vector2.Distance(new Vector2(listenerPos.x, listenerPos.z), new Vector2(soundPos.x, soundPos.z));
+        if (distance < this.attenuationFalloffStart)
         {
             return 1f;
         }
-        if (num > this.attenuationFalloffEnd)
+        if (distance > this.attenuationFalloffEnd)
         {
             return 0f;
         }
-        return this.attenuationFalloffCurve.Evaluate(Mathf.InverseLerp(this.attenuationFalloffStart, this.attenuationFalloffEnd, num));
+        return this.attenuationFalloffCurve.Evaluate(Mathf.InverseLerp(this.attenuationFalloffStart, this.attenuationFalloffEnd, distance));
     }
 
     public void PlayMenuSound(bool forward)

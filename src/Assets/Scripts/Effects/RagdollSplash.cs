@@ -17,8 +17,8 @@ public class RagdollSplash : MonoBehaviour
 		{
 			if (PlayAreaWall.Instance().ArCullTest(transform.position))
 			{
-				GameObject Splash = Instantiate(splashEffect, transform.position, Quaternion.identity) as GameObject;
-				Destroy(Splash, 3f);
+				GameObject splash = Instantiate(splashEffect, transform.position, Quaternion.identity);
+				Destroy(splash, 3f);
 			}
             splashed = true;
             SoundManager.PlaySoundAt(GameSound.Gameplay_Water_Splash, transform.position);

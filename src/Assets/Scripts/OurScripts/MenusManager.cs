@@ -41,8 +41,7 @@ public class MenusManager : MonoBehaviour
 		}
 		lastMenu = curMenu;
 		curMenu = menuType;
-		Menu[] array = menus;
-		foreach (Menu menu in array)
+		foreach (Menu menu in menus)
 		{
 			if (menu.menuType == menuType)
 			{
@@ -58,8 +57,7 @@ public class MenusManager : MonoBehaviour
 
 	public void CloseAllMenus()
 	{
-		Menu[] array = menus;
-		foreach (Menu menu in array)
+		foreach (Menu menu in menus)
 		{
 			menu.CloseMenu();
 		}

@@ -25,7 +25,7 @@ public class RewardBox : MonoBehaviour
     private Image fillTimer;
     [SerializeField]
     private Text coinPrizeText;
-    private int num;
+    private int coinPrize;
     private bool startMenu;
     private int prizeNum;
     private bool opening;
@@ -45,19 +45,19 @@ public class RewardBox : MonoBehaviour
         }
         else if(prizeNum == 1)
         {
-            fillTimer.fillAmount = Mathf.Clamp01(1 - (float)WizTimer.Instance().GetTimeLeft() / 420f);
+            fillTimer.fillAmount = Mathf.Clamp01(1 - WizTimer.Instance().GetTimeLeft() / 420f);
         }
         else if(prizeNum == 2)
         {
-            fillTimer.fillAmount = Mathf.Clamp01(1 - (float)WizTimer.Instance().GetTimeLeft() / 1200f);
+            fillTimer.fillAmount = Mathf.Clamp01(1 - WizTimer.Instance().GetTimeLeft() / 1200f);
         }
         else if(prizeNum == 3)
         {
-            fillTimer.fillAmount = Mathf.Clamp01(1 - (float)WizTimer.Instance().GetTimeLeft() / 3600f);
+            fillTimer.fillAmount = Mathf.Clamp01(1 - WizTimer.Instance().GetTimeLeft() / 3600f);
         }
         else if(prizeNum >= 4)
         {
-            fillTimer.fillAmount = Mathf.Clamp01(1 - (float)WizTimer.Instance().GetTimeLeft() / 7200f);
+            fillTimer.fillAmount = Mathf.Clamp01(1 - WizTimer.Instance().GetTimeLeft() / 7200f);
         }
 
         // If this is the start menu
@@ -131,8 +131,8 @@ public class RewardBox : MonoBehaviour
         coinAmount.SetTrigger("Open");
 
         SoundManager.PlaySound2D(GameSound.Menu_DailyPrize, 1);
-        num = UnityEngine.Random.Range (20, 33);
-		coinPrizeText.text = "+" + num.ToString ();
+        coinPrize = UnityEngine.Random.Range (20, 33);
+		coinPrizeText.text = "+" + coinPrize.ToString ();
         opening = true;
 		StartCoroutine (GiveCoins ());
     }
@@ -146,7 +146,7 @@ public class RewardBox : MonoBehaviour
         yield return new WaitForSeconds(1.75f);
 
         //Give coins.
-        GameController.GetCoins(num);
+        GameController.GetCoins(coinPrize);
 
 
         prizeNum++;
