@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of shared/JOBS.md, run the way the start runs it.
+// One test a job the game offers, run the way the start runs it.
 public class JobTests : GameTest
 {
     [Fact]
